@@ -146,7 +146,7 @@ namespace UnityEngine.SceneManagement
         // Single mode: every live object not kept by DontDestroyOnLoad goes, then the host builds the scene.
         public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode)
         {
-            foreach (GameObject gameObject in GameObject.live.Where(o => !o.isKept()).ToList()) gameObject.destroy();
+            foreach (GameObject gameObject in GameObject.live.Where(o => !o.kept).ToList()) gameObject.destroy();
             Engine.onLoadScene?.Invoke(sceneBuildIndex);
         }
     }

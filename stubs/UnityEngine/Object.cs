@@ -109,11 +109,6 @@ namespace UnityEngine
             live.Remove(this);
             foreach (Transform child in transform.children) child.gameObject.destroy();
         }
-
-        internal bool isKept()
-        {
-            return kept || (transform.parent != null && transform.parent.gameObject.isKept());
-        }
     }
 
     public class Transform : Component
