@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using System;
+using System.Globalization;
 
 public class preferencesManager : MonoBehaviour
 {
@@ -91,13 +92,13 @@ public class preferencesManager : MonoBehaviour
     }
     public DateTime getDateReminderNotification()
     {
-        // The date is parsed with the current culture, so it must be read under the same culture
-        // it was written with. If nothing is saved yet, the result is DateTime.MinValue.
-        return Convert.ToDateTime(PlayerPrefs.GetString("dateReminderNotification", DateTime.MinValue.ToString()));
+        // The date is parsed with the invariant culture, so it reads back the same whatever the
+        // device's culture. If nothing is saved yet, the result is DateTime.MinValue.
+        return Convert.ToDateTime(PlayerPrefs.GetString("dateReminderNotification", DateTime.MinValue.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
     }
     public DateTime getDateRecoverLifeNotification()
     {
-        return Convert.ToDateTime(PlayerPrefs.GetString("dateRecoverLifeNotification", DateTime.MinValue.ToString()));
+        return Convert.ToDateTime(PlayerPrefs.GetString("dateRecoverLifeNotification", DateTime.MinValue.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
     }
 
     public void setCurrentWorld(int world)
@@ -174,11 +175,11 @@ public class preferencesManager : MonoBehaviour
 
     public void setDateReminderNotification(DateTime date)
     {
-        // Saved as culture-formatted text, which the getter parses back with Convert.ToDateTime.
-        PlayerPrefs.SetString("dateReminderNotification", date.ToString());
+        // Saved as invariant-culture text, which the getter parses back with Convert.ToDateTime.
+        PlayerPrefs.SetString("dateReminderNotification", date.ToString(CultureInfo.InvariantCulture));
     }
     public void setDateRecoverLifeNotification(DateTime date)
     {
-        PlayerPrefs.SetString("dateRecoverLifeNotification", date.ToString());
+        PlayerPrefs.SetString("dateRecoverLifeNotification", date.ToString(CultureInfo.InvariantCulture));
     }
 }
