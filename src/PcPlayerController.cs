@@ -3,8 +3,6 @@ using UnityEngine;
 public class PcPlayerController : MonoBehaviour
 {
 
-    public PcPlayerController() { }
-
     // Start is called before the first frame update
     void Start()
     {
