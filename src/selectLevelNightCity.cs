@@ -200,7 +200,7 @@ public class selectLevelNightCity : MonoBehaviour
     void setLanguage()
     {
         LocalizationText.SetLanguage(preferencesManager.instance.getCodeLanguage());
-        this.titleLevelText.text = LocalizationText.GetText("TilteLevelText"); ;
+        this.titleLevelText.text = LocalizationText.GetText("TilteLevelText");
     }
 
     void onClickBackButton()

@@ -176,7 +176,7 @@ public class selectLevelThemePark : MonoBehaviour
     void setLanguage()
     {
         LocalizationText.SetLanguage(preferencesManager.instance.getCodeLanguage());
-        this.titleLevelText.text = LocalizationText.GetText("TilteLevelText"); ;
+        this.titleLevelText.text = LocalizationText.GetText("TilteLevelText");
     }
 
     void onClickBackButton()
